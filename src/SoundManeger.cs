@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 [System.Serializable]
@@ -38,4 +39,52 @@ public class SESoundData
     public AudioClip audioClip;
     [Range(0f, 1f)]
     public float volume = 1f;
+}
+
+/// <summary>
+/// Plays the BGM and SE entries set in the inspector. One instance is kept across scenes.
+/// </summary>
+public class SoundManager : MonoBehaviour
+{
+    [SerializeField]
+    AudioSource bgmAudioSource;
+    [SerializeField]
+    AudioSource seAudioSource;
+
+    [SerializeField]
+    List<BGMSoundData> bgmSoundDatas;
+    [SerializeField]
+    List<SESoundData> seSoundDatas;
+
+    public static SoundManager Instance { get; private set; }
+
+    private void Awake()
+    {
+        if (Instance == null)
+        {
+            Instance = this;
+            DontDestroyOnLoad(this.gameObject);
+        }
+        else
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    //BGMをループ再生
+    public void PlayBGM(BGMSoundData.BGM bgm)
+    {
+        BGMSoundData data = bgmSoundDatas.Find(data => data.bgm == bgm);
+        bgmAudioSource.clip = data.audioClip;
+        bgmAudioSource.volume = data.volume;
+        bgmAudioSource.loop = true;
+        bgmAudioSource.Play();
+    }
+
+    //SEを一回再生
+    public void PlaySE(SESoundData.SE se)
+    {
+        SESoundData data = seSoundDatas.Find(data => data.se == se);
+        seAudioSource.PlayOneShot(data.audioClip, data.volume);
+    }
 }
