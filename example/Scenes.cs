@@ -111,7 +111,7 @@ public static class Scenes
         Add<DropDeckCardPlace>(deck);
         GameObject stock = Obj("StockArea", canvas, 0, 300);
         Add<DropDeckCardDown>(stock);
-        var manager = Add<DeckEditManager>(Obj("DeckEditManager", null), new { cost = Label("Cost", canvas) });
+        var manager = Add<DeckEditManager>(Obj("DeckEditManager", null), new { cost = Label("TotalCost", canvas) });
         for (int i = 1; i <= 15; i++)
             Set(manager, "deckCardTrans" + i, Obj("Deck" + i, deck.transform, (i - 1) % 8 * 100, i <= 8 ? 50 : -50).transform);
         for (int i = 1; i <= 6; i++)
