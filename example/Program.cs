@@ -12,7 +12,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 // The player: starts in top, runs about 30 frames a second and reads commands between frames.
-public static class Player
+public static class Program
 {
     public static void Main()
     {

@@ -201,5 +201,6 @@ public static class Scenes
         GameObject timer = Obj("CountDownTimer", canvas);
         Add<CountDownTimer>(timer, new { timeText = Add<Text>(timer) });
         Add<TimeController>(Obj("TimeController", null));
+        Add<MatchingManager>(Obj("MatchingManager", null));
     }
 }

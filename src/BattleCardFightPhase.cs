@@ -184,7 +184,8 @@ public class BattleCardFightPhase : BattleStateBase
 		next7 = false;
 
 		GetSevenPoint();
-		next8 = true;
+		// At seven points the game ends through LeaveGame instead of going on to Next8.
+		next8 = !finishGame;
 	}
 
 	void Next8(){

@@ -67,8 +67,8 @@ public class GameManager : MonoBehaviour
 
 
     /// <summary>
-    /// Cards under Hand or mySupport are created but not recorded; a new card on a recorded field
-    /// replaces the previous one.
+    /// Cards under Hand are created but not recorded; a new card on a recorded field replaces the
+    /// previous one.
     /// </summary>
     public void CreateCard(int cardId,Transform trans)
     {
@@ -88,6 +88,11 @@ public class GameManager : MonoBehaviour
         {
             BattleSystem.enemyMain = card;
             Debug.Log(BattleSystem.enemyMain.model.cardId);
+        }
+
+          if (trans == mySupport)
+        {
+            BattleSystem.mySup = card;
         }
 
           if (trans == enemySupport)

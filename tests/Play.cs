@@ -12,21 +12,25 @@ using Xunit;
 // Starts the player's scenes afresh and runs its frames and commands.
 static class Play
 {
+    // Starts in top, as the player does, then loads the scene.
     public static void Start(string scene)
     {
         Scenes.Register();
         Host.Reset();
         typeof(MyDeck).GetField("firstInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         foreach (List<int> list in new[] { MyDeck.myDeck, MyDeck.myCards, MyDeck.mySupport }) list.Clear();
-        SceneManager.LoadScene(scene);
-        Host.Frame(0);
-        Host.Frame(0.03f);
+        foreach (string name in new[] { "top", scene })
+        {
+            SceneManager.LoadScene(name);
+            Host.Frame(0);
+            Host.Frame(0.03f);
+        }
     }
 
     // Runs a player command, then two frames: one for the command's scene load, one for Start.
     public static string Do(string command)
     {
-        string output = Player.Command(command);
+        string output = Program.Command(command);
         Host.Frame(0.03f);
         Host.Frame(0.03f);
         return output;
