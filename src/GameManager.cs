@@ -70,7 +70,7 @@ public class GameManager : MonoBehaviour
     /// Cards under Hand are created but not recorded; a new card on a recorded field replaces the
     /// previous one.
     /// </summary>
-    public void CreateCard(int cardId,Transform trans)
+    public CardController CreateCard(int cardId,Transform trans)
     {
 
         CardController card =  Instantiate(cardPrefab, trans);
@@ -101,6 +101,7 @@ public class GameManager : MonoBehaviour
 
         }
 
+        return card;
     }
 
 }

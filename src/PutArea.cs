@@ -35,7 +35,8 @@ public class PutArea : MonoBehaviour, IDropHandler
     /// </summary>
     public void Coercion(int cardID)
     {
-        gameManager.CreateCard(cardID,transform);
+        // The placed card is the main card that the fight phase reads.
+        BattleSystem.myMain = gameManager.CreateCard(cardID,transform);
         Debug.Log("CreateCard");
         MyDeck.handCards.Remove(cardID);
 

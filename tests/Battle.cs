@@ -24,6 +24,7 @@ static class Battle
         Play.Start("home");
         if (deck.Length > 0) MyDeck.myDeck = deck.ToList();
         MyDeck.handCards.Clear();
+        BattleSystem.myMain = null;
         Play.Do("click ToBattle");
         Until(() => PhotonNetwork.PlayerList.Length == 1);
     }

@@ -50,6 +50,20 @@ public class BattleTests
         Assert.Equal($"props {actor} {{\"SendCard\":true}}", reader.ReadLine());
     }
 
+    [Fact]
+    public void OnACardSelectTimeoutTheFirstHandCardFights()
+    {
+        Battle.Start();
+        Player enemy = Battle.Join();
+        Battle.Until(() => Battle.State() == "BattleCardSelectState");
+        int first = MyDeck.handCards[0];
+        Battle.Choose(enemy, 0, 10000);
+        Battle.Until(() => Battle.State() == "BattleSupportSelectState");
+        Play.Do("click NotUse");
+        Battle.Until(() => Battle.State() == "BattleCardFightPhase");
+        Assert.Equal((first, first), (BattleSystem.myMain.model.cardId, Battle.Cards("MyField").Single().model.cardId));
+    }
+
     static void Fight(string result, int myPower, int enemyPower)
     {
         Battle.Until(() => !string.IsNullOrEmpty(Play.Text("MyResult")));
