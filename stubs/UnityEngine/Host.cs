@@ -36,7 +36,7 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            var behaviours = Active().SelectMany(go => go.components).OfType<Behaviour>().ToList();
+            var behaviours = Object.FindObjectsOfType<Behaviour>();
             foreach (var b in behaviours.Where(b => !b.started))
                 if (Runs(b)) { b.started = true; Send(b, "Start"); }
             foreach (var b in behaviours.Where(b => b.started))
