@@ -22,6 +22,8 @@ public class BattleSetupState : BattleStateBase
 
         //サポートカードリスト作成
         MyDeck.supportHand = new List<int>(MyDeck.mySupport);
+        //手札リスト作成
+        MyDeck.handCards = new List<int>();
 
         int charge = 0;
         //cost100以上か判定

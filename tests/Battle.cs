@@ -23,7 +23,6 @@ static class Battle
         Environment.SetEnvironmentVariable("PHOTON_SERVER", $"localhost:{port}");
         Play.Start("home");
         if (deck.Length > 0) MyDeck.myDeck = deck.ToList();
-        MyDeck.handCards.Clear();
         BattleSystem.myMain = null;
         Play.Do("click ToBattle");
         Until(() => PhotonNetwork.PlayerList.Length == 1);

@@ -23,6 +23,21 @@ public class BattleTests
     }
 
     [Fact]
+    public void ASecondMatchInOneRunHoldsOnlyItsOwnHand()
+    {
+        Battle.Start();
+        Battle.Join();
+        Battle.Until(() => Battle.State() == "BattleCardSelectState");
+        Play.Do("click Leave");
+        Battle.opponent.Close();
+        Play.Do("click ToBattle");
+        Battle.Join();
+        Battle.Until(() => Battle.State() == "BattleCardSelectState");
+        Assert.Equal(Battle.Cards("Hand").Select(c => c.model.cardId).Order(), MyDeck.handCards.Order());
+        Assert.Equal(3, MyDeck.handCards.Count);
+    }
+
+    [Fact]
     public void ADeckCostingOverOneHundredTripsProtectCheat()
     {
         Battle.Start(Enumerable.Repeat(5, 15).ToArray());
