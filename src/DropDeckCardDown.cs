@@ -12,10 +12,12 @@ public class DropDeckCardDown : MonoBehaviour, IDropHandler
     public void OnDrop(PointerEventData eventData)
     {
         CardController card = eventData.pointerDrag.GetComponent<CardController>();
+        //移動不可能なカードであれば
+        if (card.movement == null)
+            return;
+
         float y = card.movement.y;
-        
-        if (card.movement != null)
-            Debug.Log(y);
+        Debug.Log(y);
         
         DeckEditManager deckEditManager = GameObject.Find("DeckEditManager").GetComponent<DeckEditManager>();
 

@@ -13,12 +13,13 @@ public class DropDeckCardPlace : MonoBehaviour, IDropHandler
     {
         //置いたカードの情報を取り出す（カード）
         CardController card = eventData.pointerDrag.GetComponent<CardController>();
-        float y = card.movement.y;
-        Debug.Log(y);
 
         //移動可能なカードであれば
         if (card.movement != null)
         {
+            float y = card.movement.y;
+            Debug.Log(y);
+
             DeckEditManager deckEditManager = GameObject.Find("DeckEditManager").GetComponent<DeckEditManager>();
 
             //ストック圏外であれば

@@ -43,6 +43,15 @@ public class MenuTests
         Assert.Equal((15, "73 / 100"), (MyDeck.myDeck.Count, Play.Text("TotalCost")));
         Play.Do("click DeckCount");
         Assert.Equal("15", Play.Text("DeckSize"));
+
+        // A deck card whose movement the controller took away is refused by both drop targets.
+        CardController card = Object.FindObjectsOfType<CardController>().First(c => c.transform.parent.parent.gameObject.name == "DeckArea");
+        card.move = false;
+        Host.Frame(0.03f);
+        var drop = new UnityEngine.EventSystems.PointerEventData { pointerDrag = card.gameObject };
+        GameObject.Find("DeckArea").GetComponent<DropDeckCardPlace>().OnDrop(drop);
+        GameObject.Find("StockArea").GetComponent<DropDeckCardDown>().OnDrop(drop);
+        Assert.Equal((15, 21, 73), (MyDeck.myDeck.Count, MyDeck.myCards.Count, MyDeck.sumCost));
     }
 
     [Fact]
