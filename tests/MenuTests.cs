@@ -4,8 +4,10 @@ using Xunit;
 
 public class MenuTests
 {
-    static string[] Cards(string area) =>
-        Object.FindObjectsOfType<CardController>().Where(c => c.transform.parent.parent.gameObject.name == area).Select(c => c.model.name).ToArray();
+    static CardController[] Controllers(string area) =>
+        Object.FindObjectsOfType<CardController>().Where(c => c.transform.parent.parent.gameObject.name == area).ToArray();
+
+    static string[] Cards(string area) => Controllers(area).Select(c => c.model.name).ToArray();
 
     [Fact]
     public void ToBattleNeedsExactlyFifteenDeckCards()
@@ -45,7 +47,7 @@ public class MenuTests
         Assert.Equal("15", Play.Text("DeckSize"));
 
         // A deck card whose movement the controller took away is refused by both drop targets.
-        CardController card = Object.FindObjectsOfType<CardController>().First(c => c.transform.parent.parent.gameObject.name == "DeckArea");
+        CardController card = Controllers("DeckArea")[0];
         card.move = false;
         Host.Frame(0.03f);
         var drop = new UnityEngine.EventSystems.PointerEventData { pointerDrag = card.gameObject };
