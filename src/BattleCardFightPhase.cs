@@ -140,8 +140,8 @@ public class BattleCardFightPhase : BattleStateBase
 	{
 		Debug.Log("Next4");
 		next4 = false;
-		GameObject BattleSystemone = GameObject.Find("BattleSystem");
-	    BattleSystem battleSystem = BattleSystemone.GetComponent<BattleSystem>();
+		GameObject battleSystemObject = GameObject.Find("BattleSystem");
+	    BattleSystem battleSystem = battleSystemObject.GetComponent<BattleSystem>();
 		// Runs even without a support, so a monster penalty from an earlier round still applies.
 		if (!BattleSystem.notSupport || battleSystem.monster)
 		{
@@ -157,8 +157,8 @@ public class BattleCardFightPhase : BattleStateBase
 		Debug.Log("Next5");
 		next5 = false;
 		
-		GameObject BattleSystemone = GameObject.Find("BattleSystem");
-	    BattleSystem battleSystem = BattleSystemone.GetComponent<BattleSystem>();
+		GameObject battleSystemObject = GameObject.Find("BattleSystem");
+	    BattleSystem battleSystem = battleSystemObject.GetComponent<BattleSystem>();
 		// Runs even when the opponent played no support, so the opponent's monster penalty still
 		// applies.
 		if(BattleSystem.enemySupId != 10000 || battleSystem.enemyMonster) {
@@ -274,12 +274,12 @@ public class BattleCardFightPhase : BattleStateBase
 		}
 
 		//UI関連
-		GameObject UIthree = GameObject.Find("MySlider");
-		MySlider mySlider = UIthree.GetComponent<MySlider>();
+		GameObject mySliderObject = GameObject.Find("MySlider");
+		MySlider mySlider = mySliderObject.GetComponent<MySlider>();
 		mySlider.SetMySlider();
 
-		GameObject UIfour = GameObject.Find("EnemySlider");
-		EnemySlider enemySlider = UIfour.GetComponent<EnemySlider>();
+		GameObject enemySliderObject = GameObject.Find("EnemySlider");
+		EnemySlider enemySlider = enemySliderObject.GetComponent<EnemySlider>();
 		enemySlider.SetMySlider();
 	}
 
@@ -462,8 +462,8 @@ public class BattleCardFightPhase : BattleStateBase
 	}
 
 	void MyChangeSup(CardController mySup, CardController enemySup) {
-		GameObject BattleSystemone = GameObject.Find("BattleSystem");
-	    BattleSystem battleSystem = BattleSystemone.GetComponent<BattleSystem>();
+		GameObject battleSystemObject = GameObject.Find("BattleSystem");
+	    BattleSystem battleSystem = battleSystemObject.GetComponent<BattleSystem>();
 		myUp = false;
 		myDown = false;
 		enemyUp = false;
@@ -501,8 +501,8 @@ public class BattleCardFightPhase : BattleStateBase
 		}
 	}
 	void EnemyChangeSup(CardController mySup, CardController enemySup) {
-		GameObject BattleSystemone = GameObject.Find("BattleSystem");
-	    BattleSystem battleSystem = BattleSystemone.GetComponent<BattleSystem>();
+		GameObject battleSystemObject = GameObject.Find("BattleSystem");
+	    BattleSystem battleSystem = battleSystemObject.GetComponent<BattleSystem>();
 		myUp = false;
 		myDown = false;
 		enemyUp = false;

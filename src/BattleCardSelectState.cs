@@ -43,8 +43,8 @@ public class BattleCardSelectState : BattleStateBase
         // Polls PutArea every frame until a main card has been dropped.
         if (!selectCard)
         {
-            GameObject PutAreaone = GameObject.Find("PutArea");
-            PutArea putArea = PutAreaone.GetComponent<PutArea>();
+            GameObject putAreaObject = GameObject.Find("PutArea");
+            PutArea putArea = putAreaObject.GetComponent<PutArea>();
             if (putArea.puttedCard)
             {
                 selectCard = true;
@@ -63,8 +63,8 @@ public class BattleCardSelectState : BattleStateBase
         // least one card here.
         if (CountDownTimer.time == 0 && !selectCard)
         {
-            GameObject PutTime = GameObject.Find("PutArea");
-            PutArea putArea = PutTime.GetComponent<PutArea>();
+            GameObject putAreaObject = GameObject.Find("PutArea");
+            PutArea putArea = putAreaObject.GetComponent<PutArea>();
             // The card is sent before Coercion removes it, because handCards[0] changes after that
             // removal.
             Hand.SendCard(MyDeck.handCards[0]);
