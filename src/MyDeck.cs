@@ -113,9 +113,9 @@ public class MyDeck : MonoBehaviour
         for (int i = 0; i < MyDeck.buttleDeck.Count; i++)
         {
             int r = MyDeck.buttleDeck[i];
-            int swaAim = Random.Range(i, MyDeck.buttleDeck.Count);
-            MyDeck.buttleDeck[i] = MyDeck.buttleDeck[swaAim];
-            MyDeck.buttleDeck[swaAim] = r;
+            int swapIndex = Random.Range(i, MyDeck.buttleDeck.Count);
+            MyDeck.buttleDeck[i] = MyDeck.buttleDeck[swapIndex];
+            MyDeck.buttleDeck[swapIndex] = r;
         }
     }
 }
