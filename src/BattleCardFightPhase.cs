@@ -280,7 +280,7 @@ public class BattleCardFightPhase : BattleStateBase
 
 		GameObject enemySliderObject = GameObject.Find("EnemySlider");
 		EnemySlider enemySlider = enemySliderObject.GetComponent<EnemySlider>();
-		enemySlider.SetMySlider();
+		enemySlider.SetEnemySlider();
 	}
 
 

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 /// <summary>
-/// Shows the opponent's points by mirroring BattleSystem.loseNum whenever SetMySlider is called.
+/// Shows the opponent's points by mirroring BattleSystem.loseNum whenever SetEnemySlider is called.
 /// </summary>
 public class EnemySlider : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class EnemySlider : MonoBehaviour
         enemySlider.value = 0f;
 
     }
-    public void SetMySlider()
+    public void SetEnemySlider()
     {
         enemySlider = GetComponent<Slider>();
 
