@@ -20,7 +20,7 @@ public class EnemySlider : MonoBehaviour
     {
         enemySlider = GetComponent<Slider>();
 
-        enemySlider.value = (float)BattleSystem.loseNum;
+        enemySlider.value = BattleSystem.loseNum;
 
     }
     //ここまで

@@ -19,7 +19,7 @@ public class MySlider : MonoBehaviour
 
         // Shows this player's points by mirroring BattleSystem.winNum. Call it after each round's
         // score changes.
-        mySlider.value = (float)BattleSystem.winNum;
+        mySlider.value = BattleSystem.winNum;
 
     }
     //ここまで
