@@ -59,9 +59,9 @@ public class GameManager : MonoBehaviour
 
 
         //バトルマネージャー取得
-        GameObject batleman = GameObject.Find("BattleSystem");
-        BattleSystem battlesys = batleman.GetComponent<BattleSystem>();
-        battlesys.StartGame();
+        GameObject battleSystemObject = GameObject.Find("BattleSystem");
+        BattleSystem battleSystem = battleSystemObject.GetComponent<BattleSystem>();
+        battleSystem.StartGame();
 
     }
 
